@@ -73,8 +73,8 @@ namespace BrariVan.Business.Training
         /// <param name="trainingCourse">The Training Course where this Course Enrollment is being created for.</param>
         public override CourseEnrollment CreateCourseEnrollment(DBSession session, TrainingCourse trainingCourse, User user)
         {
-            // Every operation passes the credentials stored by OnInit, so OnInit must run first
-            // and SecureDelegator must be assigned before any call.
+            // Every operation passes the credentials stored by OnInit, so OnInit, which also
+            // creates SecureDelegator, must run before any call.
             CourseEnrollment retVal = SecureDelegator.CreateCourseEnrollment(_credentials, session, trainingCourse, user);
 
             return retVal;
@@ -181,6 +181,10 @@ namespace BrariVan.Business.Training
             // The cast throws InvalidCastException for any non-null object that is not
             // SecurityCredentials; null is accepted.
             _credentials = (SecurityCredentials)initData;
+
+            // The configured implementation class does the work; it is initialized as this is.
+            SecureDelegator = (ITrainingSecureDelegator)Activator.CreateInstance(Type.GetType(ConfigurationManager.DeploymentSpec.ImplementationClass));
+            SecureDelegator.OnInit(initData);
         }
 
         /// <summary>

@@ -22,13 +22,17 @@ namespace BrariVan.Core.DataAccess
         }
 
         /// <summary>
-        /// Creates a command that runs inside the session's transaction.
+        /// Creates a command that runs inside the session's transaction, with its parameters bound as @p0, @p1 and so on.
         /// </summary>
-        public SqliteCommand CreateCommand(String sql)
+        public SqliteCommand CreateCommand(String sql, params Object[] parameters)
         {
             SqliteCommand command = _connection.CreateCommand();
             command.Transaction = _transaction;
             command.CommandText = sql;
+            for (int i = 0; i < parameters.Length; i++)
+            {
+                command.Parameters.AddWithValue("@p" + i, parameters[i]);
+            }
             return command;
         }
 

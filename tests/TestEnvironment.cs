@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Xml.Linq;
 
+using BrariVan.Core.BOM.Training;
 using BrariVan.Core.Configuration;
+using BrariVan.Core.DataAccess;
 using Xunit;
 
 // The tests share one configuration copy and one factory, so they run one at a time.
@@ -28,9 +30,27 @@ namespace BrariVan.Business.Training.Tests
         }
 
         /// <summary>
-        /// The temporary folder of this test run.
+        /// Opens a session on a new database made with the shipped schema.
         /// </summary>
-        public static readonly String Folder;
+        public static DBSession CreateDatabase()
+        {
+            DBSession session = new DBSession("Data Source=" + Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".db"));
+            session.CreateCommand(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Training.sql"))).ExecuteNonQuery();
+            return session;
+        }
+
+        /// <summary>
+        /// Persists a new course of a name through the component.
+        /// </summary>
+        public static TrainingCourse PersistCourse(Training training, DBSession session, String name)
+        {
+            TrainingCourse course = new TrainingCourse();
+            course.Name = name;
+            training.PersistTrainingCourse(session, course);
+            return course;
+        }
+
+        private static readonly String Folder;
 
         /// <summary>
         /// The configuration copy that the tests read and write.
