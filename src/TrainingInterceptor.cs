@@ -75,97 +75,222 @@ namespace BrariVan.Business.Training
         {
             // Every operation passes the credentials stored by OnInit, so OnInit, which also
             // creates SecureDelegator, must run before any call.
+            if (Observer != null)
+            {
+                Observer.PreCreateCourseEnrollment(session, trainingCourse, user);
+            }
             CourseEnrollment retVal = SecureDelegator.CreateCourseEnrollment(_credentials, session, trainingCourse, user);
+            if (Observer != null)
+            {
+                Observer.PostCreateCourseEnrollment(session, trainingCourse, user);
+            }
 
             return retVal;
         }
 
-		/// <summary>
-		/// The observer is stored on this class but never called by these pass-through methods.
-		/// </summary>
 		public override void PersistTrainingCourse(DBSession session, TrainingCourse o)
 		{
+			if (Observer != null)
+			{
+				Observer.PrePersistTrainingCourse(session, o);
+			}
 			SecureDelegator.PersistTrainingCourse(_credentials, session, o);
+			if (Observer != null)
+			{
+				Observer.PostPersistTrainingCourse(session, o);
+			}
 		}
 
 		public override void DeleteTrainingCourse(DBSession session, TrainingCourse o)
 		{
+			if (Observer != null)
+			{
+				Observer.PreDeleteTrainingCourse(session, o);
+			}
 			SecureDelegator.DeleteTrainingCourse(_credentials, session, o);
+			if (Observer != null)
+			{
+				Observer.PostDeleteTrainingCourse(session, o);
+			}
 		}
 
 		public override TrainingCourse GetTrainingCourse(DBSession session, object id)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetTrainingCourse(session, id);
+			}
 			TrainingCourse retVal = SecureDelegator.GetTrainingCourse(_credentials, session, id);
+			if (Observer != null)
+			{
+				Observer.PostGetTrainingCourse(session, id);
+			}
 			return retVal;
 		}
 
 		public override TrainingCourseInfo GetTrainingCourseInfo(DBSession session, object id)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetTrainingCourseInfo(session, id);
+			}
 			TrainingCourseInfo retVal = SecureDelegator.GetTrainingCourseInfo(_credentials, session, id);
+			if (Observer != null)
+			{
+				Observer.PostGetTrainingCourseInfo(session, id);
+			}
 			return retVal;
 		}
 
 		public override TrainingCourseCollection GetAllTrainingCourses(DBSession session)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetAllTrainingCourses(session);
+			}
 			TrainingCourseCollection retVal = SecureDelegator.GetAllTrainingCourses(_credentials, session);
+			if (Observer != null)
+			{
+				Observer.PostGetAllTrainingCourses(session);
+			}
 			return retVal;
 		}
 
 		public override TrainingCourseInfoCollection GetAllTrainingCourseInfos(DBSession session)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetAllTrainingCourseInfos(session);
+			}
 			TrainingCourseInfoCollection retVal = SecureDelegator.GetAllTrainingCourseInfos(_credentials, session);
+			if (Observer != null)
+			{
+				Observer.PostGetAllTrainingCourseInfos(session);
+			}
 			return retVal;
 		}
 
 		public override TrainingCourse Convert(DBSession session, TrainingCourseInfo info)
 		{
+			if (Observer != null)
+			{
+				Observer.PreConvert(session, info);
+			}
 			TrainingCourse retVal = SecureDelegator.Convert(_credentials, session, info);
+			if (Observer != null)
+			{
+				Observer.PostConvert(session, info);
+			}
 			return retVal;
 		}
 
 		public override TrainingCourseCollection FindTrainingCoursesByName(DBSession session, string name)
 		{
+			if (Observer != null)
+			{
+				Observer.PreFindTrainingCoursesByName(session, name);
+			}
 			TrainingCourseCollection retVal = SecureDelegator.FindTrainingCoursesByName(_credentials, session, name);
+			if (Observer != null)
+			{
+				Observer.PostFindTrainingCoursesByName(session, name);
+			}
 			return retVal;
 		}
 
 		public override void PersistCourseEnrollment(DBSession session, CourseEnrollment o)
 		{
+			if (Observer != null)
+			{
+				Observer.PrePersistCourseEnrollment(session, o);
+			}
 			SecureDelegator.PersistCourseEnrollment(_credentials, session, o);
+			if (Observer != null)
+			{
+				Observer.PostPersistCourseEnrollment(session, o);
+			}
 		}
 
 		public override void DeleteCourseEnrollment(DBSession session, CourseEnrollment o)
 		{
+			if (Observer != null)
+			{
+				Observer.PreDeleteCourseEnrollment(session, o);
+			}
 			SecureDelegator.DeleteCourseEnrollment(_credentials, session, o);
+			if (Observer != null)
+			{
+				Observer.PostDeleteCourseEnrollment(session, o);
+			}
 		}
 
 		public override CourseEnrollment GetCourseEnrollment(DBSession session, object id)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetCourseEnrollment(session, id);
+			}
 			CourseEnrollment retVal = SecureDelegator.GetCourseEnrollment(_credentials, session, id);
+			if (Observer != null)
+			{
+				Observer.PostGetCourseEnrollment(session, id);
+			}
 			return retVal;
 		}
 
 		public override CourseEnrollmentCollection GetAllCourseEnrollments(DBSession session)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetAllCourseEnrollments(session);
+			}
 			CourseEnrollmentCollection retVal = SecureDelegator.GetAllCourseEnrollments(_credentials, session);
+			if (Observer != null)
+			{
+				Observer.PostGetAllCourseEnrollments(session);
+			}
 			return retVal;
 		}
 
 		public override CourseEnrollmentInfoCollection GetAllCourseEnrollmentInfos(DBSession session)
 		{
+			if (Observer != null)
+			{
+				Observer.PreGetAllCourseEnrollmentInfos(session);
+			}
 			CourseEnrollmentInfoCollection retVal = SecureDelegator.GetAllCourseEnrollmentInfos(_credentials, session);
+			if (Observer != null)
+			{
+				Observer.PostGetAllCourseEnrollmentInfos(session);
+			}
 			return retVal;
 		}
 
 		public override CourseEnrollment Convert(DBSession session, CourseEnrollmentInfo info)
 		{
+			if (Observer != null)
+			{
+				Observer.PreConvert(session, info);
+			}
 			CourseEnrollment retVal = SecureDelegator.Convert(_credentials, session, info);
+			if (Observer != null)
+			{
+				Observer.PostConvert(session, info);
+			}
 			return retVal;
 		}
 
 		public override CourseEnrollmentCollection FindCourseEnrollments(DBSession session, User user)
 		{
+			if (Observer != null)
+			{
+				Observer.PreFindCourseEnrollments(session, user);
+			}
 			CourseEnrollmentCollection retVal = SecureDelegator.FindCourseEnrollments(_credentials, session, user);
+			if (Observer != null)
+			{
+				Observer.PostFindCourseEnrollments(session, user);
+			}
 			return retVal;
 		}
 

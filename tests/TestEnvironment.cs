@@ -24,6 +24,7 @@ namespace BrariVan.Business.Training.Tests
             ConfigurationPath = Path.Combine(Folder, RampComponentConfiguration.FileName);
             XDocument configuration = XDocument.Load(Path.Combine(AppContext.BaseDirectory, RampComponentConfiguration.FileName));
             XElement component = configuration.Root.Element("component");
+            component.Element("deployment").SetAttributeValue("observerClass", typeof(RecordingObserver).AssemblyQualifiedName);
             component.Element("otherConfiguration").Add(new XElement("setting", new XAttribute("name", "Listener"), new XAttribute("value", "tests")));
             configuration.Save(ConfigurationPath);
             Environment.SetEnvironmentVariable(RampComponentConfiguration.PathVariable, ConfigurationPath);
