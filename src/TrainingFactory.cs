@@ -187,10 +187,13 @@ namespace BrariVan.Business.Training
                     if (_observerClassType != null)
                     {
                         // One observer is created lazily and shared by every instance the factory
-                        // returns. This check takes no lock.
-                        if (Observer == null)
+                        // returns. The lock keeps threads that ask at once from each creating one.
+                        lock (FactoryInitializationLock)
                         {
-                            Observer = (AbstractTrainingObserver)Activator.CreateInstance(_observerClassType);
+                            if (Observer == null)
+                            {
+                                Observer = (AbstractTrainingObserver)Activator.CreateInstance(_observerClassType);
+                            }
                         }
                         
                         retVal.Observer = Observer;
